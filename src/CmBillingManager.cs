@@ -18,6 +18,12 @@ public class CmBillingManager : MonoBehaviour {
 	[HideInInspector]
 	public float TopPercent;//广告条位置
 
+	//启动时初始化计费，声音开关随音乐设置
+	void Awake () {
+		InitBillingManager ();
+		Quan_Ju.bool_声音开启 = BMusicEnabled;
+	}
+
 	void Update () {
 	}
 	//初始化计费

@@ -1,0 +1,3 @@
+public enum ENUM_所选坦克
+{
+}
