@@ -38,7 +38,7 @@ public static class Scenes
 			Input.down.Add("Fire1");
 		}
 		Host.Frame();
-		Host.Frame();
+		if (!Application.quitted) Host.Frame();
 	}
 
 	// A shell from the player's tank at the object: the player's own gun is not part of this code.
