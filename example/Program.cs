@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-// The start: plays the host. Arguments: [width height] [iphone]. Commands, one a line:
-// click NAME, esc, wait SECONDS, fire NAME. End of input or Application.Quit ends it.
+// The start: plays the host, as the README shows. End of input or Application.Quit ends it.
 public static class Program
 {
 	public static void Main(string[] args)

@@ -94,8 +94,8 @@ public class DF_Da_Tan_Ke : MonoBehaviour
 				// yaw is kept.
 				t.localEulerAngles = new Vector3(0.0f, t.localEulerAngles.y + 180.0f);
 				v3_目标角度 = t.localEulerAngles;
-				t.localEulerAngles = new Vector3(0, Mathf.Clamp(Mathf.MoveTowards(v3_当前角度.y, v3_目标角度.y,
-																			float_炮塔转速 * Time.deltaTime),
+				t.localEulerAngles = new Vector3(0, Mathf.Clamp((Mathf.MoveTowardsAngle(v3_当前角度.y, v3_目标角度.y,
+																			float_炮塔转速 * Time.deltaTime) + 360.0f) % 360.0f,
 																float_转塔下限,
 																float_转塔上限));
 //炮塔对准敌方坦克

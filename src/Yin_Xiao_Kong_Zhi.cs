@@ -11,6 +11,7 @@ public class Yin_Xiao_Kong_Zhi : MonoBehaviour
 		if (audio)
 		{
 			float_初始音量 = audio.volume;
+			Sz_设置声音();
 			if (bool_连续监测)
 			{
 				// Rechecks every 0.1 s so toggling sound in settings takes effect on sounds that

@@ -231,12 +231,15 @@ public class JobTests
 	}
 
 	[Fact]
-	public void MonitoredSoundIsMutedWhileSoundIsOff()
+	public void SoundIsMutedWhileSoundIsOff()
 	{
 		Load(6);
 		AudioSource audio = Scenes.Find("按钮声音").GetComponent<AudioSource>();
+		AudioSource once = new GameObject("单次声音").AddComponent<AudioSource>();
+		once.gameObject.AddComponent<Yin_Xiao_Kong_Zhi>();
 		Scenes.Wait(0.2f);
 		Assert.Equal(0.0f, audio.volume);
+		Assert.Equal(0.0f, once.volume);
 		Quan_Ju.bool_声音开启 = true;
 		Scenes.Wait(0.2f);
 		Assert.Equal(1.0f, audio.volume);
