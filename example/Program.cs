@@ -21,7 +21,7 @@ public static class Program
 				switch (word[0])
 				{
 				case "click": Scenes.Click(word[1]); break;
-				case "esc": Input.down.Add("escape"); Host.Frame(); Host.Frame(); break;
+				case "esc": Scenes.Esc(); break;
 				case "wait": Scenes.Wait(float.Parse(word[1])); break;
 				case "fire": Scenes.Fire(word[1]); break;
 				default: Console.WriteLine("commands: click NAME, esc, wait SECONDS, fire NAME"); continue;

@@ -41,6 +41,14 @@ public static class Scenes
 		if (!Application.quitted) Host.Frame();
 	}
 
+	// Escape for one frame, then one more.
+	public static void Esc()
+	{
+		Input.down.Add("escape");
+		Host.Frame();
+		Host.Frame();
+	}
+
 	// A shell from the player's tank at the object: the player's own gun is not part of this code.
 	public static void Fire(string name)
 	{

@@ -23,7 +23,6 @@ public class JobTests
 	}
 
 	static bool Shown(string name) { return Scenes.Find(name); }
-	static void Esc() { Input.down.Add("escape"); Host.Frame(); Host.Frame(); }
 	static Color Colour(string name) { return Scenes.Find(name).GetComponent<Renderer>().material.color; }
 	static DF_Da_Tan_Ke Enemy() { return Scenes.Find("敌方坦克").GetComponent<DF_Da_Tan_Ke>(); }
 	static bool Fires() { Scenes.Wait(1.5f); return Shown("开火火花(Clone)"); }
@@ -82,15 +81,15 @@ public class JobTests
 	public void BackKeyStepsBackFromEachKindOfPanel()
 	{
 		Load(6);
-		Esc();
+		Scenes.Esc();
 		Assert.True(Shown("退出游戏确认面板") && Shown("主选单"));
-		Esc();
+		Scenes.Esc();
 		Assert.False(Shown("退出游戏确认面板"));
 		Scenes.Click("开始");
 		Scenes.Click("进入战场");
-		Esc();
+		Scenes.Esc();
 		Assert.True(Shown("战车选择界面"));
-		Esc();
+		Scenes.Esc();
 		Assert.True(Shown("主选单") && !Shown("战车选择界面"));
 	}
 
