@@ -25,8 +25,7 @@ public class ZJM_Guan_Li_Qi : MonoBehaviour
 	
 	private void Awake()
 	{
-		// -1 is Unity's SleepTimeout.NeverSleep, so the screen stays on while the menu is open.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		this_主界面管理器 = this;
 		enum_主界面进程 = ENUM_主界面进程.主选单;
 	}
@@ -39,13 +38,12 @@ public class ZJM_Guan_Li_Qi : MonoBehaviour
 	//根据屏幕宽高比调整界面摄像机视角
 	private void Update()
 	{
-		float ratio = (float)Screen.width / (float)Screen.height;
+		float ratio = (float)Screen.width / Screen.height;
 		if (ratio < 1.6f)
 		{
 			// Narrower screens get a wider view so the menu still fits: a 4:3 screen (ratio 1.333)
 			// gives 115.56 - 42.33 = 73.2, truncated to 73; at ratio 1.6 this comes to about 64.8.
-			int fov = (int)(115.56 - 31.75f * ratio);
-			UiCamera.fieldOfView = (float)fov;
+			UiCamera.fieldOfView = (int)(115.56 - 31.75f * ratio);
 		}
 		else
 		{

@@ -136,6 +136,8 @@ namespace UnityEngine
 		public static int width = 800, height = 480, sleepTimeout;
 	}
 
+	public static class SleepTimeout { public const int NeverSleep = -1; }
+
 	public enum RuntimePlatform { Android, IPhonePlayer }
 
 	public static class Application
