@@ -170,7 +170,7 @@ public class DF_Da_Tan_Ke : MonoBehaviour
 	
 	private void Kh_开火(int i)
 	{
-		Pao_Dan demo_炮弹模仿我们的坦克;
+		Pao_Dan pd_炮弹实例;
 		Ray ray = new Ray(trans_炮口_sz[i].position, trans_炮口_sz[i].forward);
 
 		RaycastHit hit;
@@ -187,8 +187,8 @@ public class DF_Da_Tan_Ke : MonoBehaviour
 			    // Adds random spread of ±5 degrees in pitch and ±7 degrees in yaw for the shot,
 			    // then restores the muzzle angle.
 			    trans_炮口_sz[i].localEulerAngles = new Vector3(UnityEngine.Random.Range(-5.0f, 5.0f), UnityEngine.Random.Range(-7.0f, 7.0f));
-				demo_炮弹模仿我们的坦克 = Instantiate(pd_炮弹[i / 2], trans_炮口_sz[i].position, trans_炮口_sz[i].rotation) as Pao_Dan;
-				demo_炮弹模仿我们的坦克.int_攻击力 = int_攻击力[i / 2];
+				pd_炮弹实例 = Instantiate(pd_炮弹[i / 2], trans_炮口_sz[i].position, trans_炮口_sz[i].rotation) as Pao_Dan;
+				pd_炮弹实例.int_攻击力 = int_攻击力[i / 2];
 			    trans_炮口_sz[i].localEulerAngles = v3_当前角度;
 			}
 		}
