@@ -9,7 +9,7 @@ public class QJdebug : MonoBehaviour
 	/// Array assigned to Quan_Ju.bool_关卡开启_sz when SetGuanQia is ticked; it is assigned by
 	/// reference, not copied.
 	/// </summary>
-	public bool[] SetGuan = new bool[5];
+	public bool[] SetGuan = new bool[Quan_Ju.int_关卡数];
 	public bool IsPaying;
 	public JiFeiType JFtype;
 	public int TestPayResult;

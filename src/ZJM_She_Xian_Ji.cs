@@ -45,7 +45,7 @@ public class ZJM_She_Xian_Ji : MonoBehaviour
 				JiaZaiHint.text = "加载中" + dot[jiazaiIndex];
 				jiazaiIndex++;
 				jiazaiLoop = Time.time;
-				if (jiazaiIndex>=6)
+				if (jiazaiIndex>=dot.Length)
 				{
 					jiazaiIndex = 0;
 				}
